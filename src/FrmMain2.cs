@@ -106,6 +106,9 @@ namespace BookingPlatformService
             timerfypyzTz = new System.Timers.Timer(TimeRecord11 * 1000);//非药品停止
             timerfypyzTz.Elapsed += new System.Timers.ElapsedEventHandler(timerfypyzTz_Elapsed);
             timerfypyzTz.Enabled = true;
+            //Elapsed 在窗体线程执行，不在线程池线程上写 txtMessage
+            foreach (System.Timers.Timer timer in new System.Timers.Timer[] { timerYS, timerYY, timerZS, timerMZ, timerPB, timerGH, timerJZ, timerTZXX, timerTz, timerfypyzFs, timerfypyzTz })
+                timer.SynchronizingObject = this;
         }
         //药品停止
         private void timerTz_Elapsed(object sender, System.Timers.ElapsedEventArgs e)

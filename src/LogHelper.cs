@@ -1,5 +1,4 @@
 using log4net;
-using SysLogin;
 using System;
 
 namespace BookingPlatformService
