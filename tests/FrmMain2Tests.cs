@@ -103,10 +103,12 @@ namespace BookingPlatformService.Tests
         public void Patient_without_name_is_refused_and_stays_queued()
         {
             Queue("ZY_DFSADT", 8, "Patient_Admit", "1", null);
+            Queue("ZY_DFSADT", 9, "Patient_Admit", "1", "王五");
 
             Click("btnQRY_PersonnelRecord");
 
             Assert.Equal(0, Fsbz("ZY_DFSADT", 8));
+            Assert.Equal(1, Fsbz("ZY_DFSADT", 9));
             Assert.Contains("HIS病人入院发送错误：", Get<TextBox>("txtMessage").Text);
             Assert.Contains("MSA|AE", Get<TextBox>("txtMessage").Text);
         }
