@@ -65,47 +65,48 @@ namespace BookingPlatformService
             double TimeRecord10 = Convert.ToInt32(ConfigurationSettings.AppSettings["QRY_Patient_fypyzFs"]);//非药品执行
             double TimeRecord11 = Convert.ToInt32(ConfigurationSettings.AppSettings["QRY_Patient_fypyzTz"]);//非药品停止
 
+            //定时器在点击开始定时（Auto_Run=Y 时自动点击）后才启用
             timerYS = new System.Timers.Timer(TimeRecord1 * 1000);//HIS病人入院
             timerYS.Elapsed += new System.Timers.ElapsedEventHandler(timerYS_Elapsed);
-            timerYS.Enabled = true;
+            timerYS.Enabled = false;
             timerYY = new System.Timers.Timer(TimeRecord2 * 1000);//HIS更新患者信息
             timerYY.Elapsed += new System.Timers.ElapsedEventHandler(timerYY_Elapsed);
             
             timerZS = new System.Timers.Timer(TimeRecord3 * 1000);//HIS病人转科
             timerZS.Elapsed += new System.Timers.ElapsedEventHandler(timerZS_Elapsed);
-            timerZS.Enabled = true;
+            timerZS.Enabled = false;
 
             timerMZ = new System.Timers.Timer(TimeRecord4 * 1000);//出院登记
             timerMZ.Elapsed += new System.Timers.ElapsedEventHandler(timerMZ_Elapsed);
-            timerMZ.Enabled = true;
+            timerMZ.Enabled = false;
 
             timerPB = new System.Timers.Timer(TimeRecord5 * 1000);//(取消)出院登记
             timerPB.Elapsed += new System.Timers.ElapsedEventHandler(timerPB_Elapsed);
-            timerPB.Enabled = true;
+            timerPB.Enabled = false;
 
             timerGH = new System.Timers.Timer(TimeRecord6 * 1000);//HIS取消病人入院
             timerGH.Elapsed += new System.Timers.ElapsedEventHandler(timerGH_Elapsed);
-            timerGH.Enabled = true;
+            timerGH.Enabled = false;
 
             timerJZ = new System.Timers.Timer(TimeRecord7 * 1000);//药品执行
             timerJZ.Elapsed += new System.Timers.ElapsedEventHandler(timerJZ_Elapsed);
-            timerJZ.Enabled = true;
+            timerJZ.Enabled = false;
 
             timerTZXX = new System.Timers.Timer(TimeRecord8 * 1000);//体温测量
             timerTZXX.Elapsed += new System.Timers.ElapsedEventHandler(timerTZXX_Elapsed);
-            timerTZXX.Enabled = true;
+            timerTZXX.Enabled = false;
 
             timerTz = new System.Timers.Timer(TimeRecord9 * 1000);//药品停止
             timerTz.Elapsed += new System.Timers.ElapsedEventHandler(timerTz_Elapsed);
-            timerTz.Enabled = true;
+            timerTz.Enabled = false;
 
             timerfypyzFs = new System.Timers.Timer(TimeRecord10 * 1000);//非药品执行
             timerfypyzFs.Elapsed += new System.Timers.ElapsedEventHandler(timerfypyzFs_Elapsed);
-            timerfypyzFs.Enabled = true;
+            timerfypyzFs.Enabled = false;
 
             timerfypyzTz = new System.Timers.Timer(TimeRecord11 * 1000);//非药品停止
             timerfypyzTz.Elapsed += new System.Timers.ElapsedEventHandler(timerfypyzTz_Elapsed);
-            timerfypyzTz.Enabled = true;
+            timerfypyzTz.Enabled = false;
             //Elapsed 在窗体线程执行，不在线程池线程上写 txtMessage
             foreach (System.Timers.Timer timer in new System.Timers.Timer[] { timerYS, timerYY, timerZS, timerMZ, timerPB, timerGH, timerJZ, timerTZXX, timerTz, timerfypyzFs, timerfypyzTz })
                 timer.SynchronizingObject = this;
@@ -199,7 +200,7 @@ namespace BookingPlatformService
                 txtMessage.Text = "";
                 string strSendXML = "";
                 txtMessage.AppendText("\r\n开始取消出院发送\n");
-                //ADT^A12^ADT_A09 -- 取消出院
+                //ADT^A13^ADT_A01 -- 取消出院
                 string strQuerySQL = "select * from ZY_DFSADT t where  t.fscj00='Patient_Discharge_Cancel' and t.xmzt00='5' and t.fsbz00<>1";
                 DataTable dt = DbHelperOracle.Query(strQuerySQL).Tables[0];
                 if (dt.Rows.Count > 0)
@@ -283,7 +284,7 @@ namespace BookingPlatformService
                 txtMessage.Text = "";
                 string strSendXML = "";
                 txtMessage.AppendText("\r\n开始出院登记发送\n");
-                //ADT^A13^ADT_A03 -- 出院
+                //ADT^A03^ADT_A03 -- 出院
                 string strQuerySQL = "select * from ZY_DFSADT t where  t.fscj00='Patient_Discharge' and t.xmzt00='4'   and t.fsbz00<>1";
                 DataTable dt = DbHelperOracle.Query(strQuerySQL).Tables[0];
                 if (dt.Rows.Count > 0)

@@ -33,18 +33,18 @@ namespace BookingPlatformService
             return send_adt(zyid, id, "病人转科", "ADT^A02^ADT_A02", "Patient_Transfer");
         }
         /// <summary>
-        /// 出院登记 ADT^A13^ADT_A03
+        /// 出院登记 ADT^A03^ADT_A03
         /// </summary>
         public string send_his_cybr(string zyid, string id)
         {
-            return send_adt(zyid, id, "出院登记", "ADT^A13^ADT_A03", "Patient_Discharge");
+            return send_adt(zyid, id, "出院登记", "ADT^A03^ADT_A03", "Patient_Discharge");
         }
         /// <summary>
-        /// 取消出院 ADT^A12^ADT_A09
+        /// 取消出院 ADT^A13^ADT_A01
         /// </summary>
         public string send_his_qxcybr(string zyid, string id)
         {
-            return send_adt(zyid, id, "取消出院", "ADT^A12^ADT_A09", "Patient_Discharge_Cancel");
+            return send_adt(zyid, id, "取消出院", "ADT^A13^ADT_A01", "Patient_Discharge_Cancel");
         }
         /// <summary>
         /// HIS更新患者信息 ADT^A08^ADT_A09

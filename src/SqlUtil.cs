@@ -454,7 +454,7 @@ namespace BookingPlatformService
         /// <param name="ksstr"></param>
         /// <param name="jsstr"></param>
         /// <returns></returns>
-        public static int GetDUTime(string ksstr, string jsstr)
+        public static double GetDUTime(string ksstr, string jsstr)
         {
             int ksh = ksstr.Substring(0, 2) != null ? Convert.ToInt16(ksstr.Substring(0, 2)) : 0;
 
@@ -468,7 +468,7 @@ namespace BookingPlatformService
 
             int jss = jsstr.Substring(6, 2) != null ? Convert.ToInt16(jsstr.Substring(6, 2)) : 0;
 
-            int value = (jsh - ksh) + ((jsm / 60) - (ksm / 60)) + ((jss / 3600) - (kss / 3600));
+            double value = (jsh - ksh) + ((jsm / 60.0) - (ksm / 60.0)) + ((jss / 3600.0) - (kss / 3600.0));
             return value;
         }
 

@@ -75,8 +75,8 @@ namespace BookingPlatformService.Tests
         [InlineData("btnQRY_PersonnelRecord", "ZY_DFSADT", "Patient_Admit", "1", "ADT^A01^ADT_A01", "\r\nEVN||")]
         [InlineData("btnQRY_Register_Type", "ZY_DFSADT", "Patient_Admit_Cancel", "2", "ADT^A11^ADT_A09", "\r\nEVN||")]
         [InlineData("btnQRY_Consulting_Room", "ZY_DFSADT", "Patient_Transfer", "3", "ADT^A02^ADT_A02", "\r\nEVN||")]
-        [InlineData("btnQRY_Dept", "ZY_DFSADT", "Patient_Discharge", "4", "ADT^A13^ADT_A03", "\r\nEVN||")]
-        [InlineData("btnScheduleSource", "ZY_DFSADT", "Patient_Discharge_Cancel", "5", "ADT^A12^ADT_A09", "\r\nEVN||")]
+        [InlineData("btnQRY_Dept", "ZY_DFSADT", "Patient_Discharge", "4", "ADT^A03^ADT_A03", "\r\nEVN||")]
+        [InlineData("btnScheduleSource", "ZY_DFSADT", "Patient_Discharge_Cancel", "5", "ADT^A13^ADT_A01", "\r\nEVN||")]
         [InlineData("btnAppointment_Send", "ZY_DFSADT", "Patient_Update", "6", "ADT^A08^ADT_A09", "\r\nEVN||")]
         [InlineData("btnPatientState", "ZY_DFSYZ0", "Medical_Advice_Medicine_Send", "1", "OMP^O09^OMP_O09", "\r\nORC|SC|Y7|||CM\r\nRXO|X01^阿莫西林|0.5||g")]
         [InlineData("btnTz", "ZY_DFSYZ0", "Medical_Advice_Stop", "3", "OMP^O09^OMP_O09", "\r\nORC|DC|Y7|||DC\r\nRXO|X01^阿莫西林|0.5||g")]
@@ -117,11 +117,14 @@ namespace BookingPlatformService.Tests
         public void Timed_sync_sends_without_click_until_stopped()
         {
             frm.Show();
+            Queue("ZY_DFSADT", 1, "Patient_Admit", "1", "张三");
+            Get<System.Timers.Timer>("timerYS").Interval = 200;
+            Pump(1, () => false);
+            Assert.Equal(0, Fsbz("ZY_DFSADT", 1)); //未开始定时不发送
+
             Click("btnTimeRecord");
             Assert.False(Get<Button>("btnQRY_PersonnelRecord").Enabled);
             Assert.Equal("停止定时", Get<Button>("btnTimeRecord").Text);
-            Queue("ZY_DFSADT", 1, "Patient_Admit", "1", "张三");
-            Get<System.Timers.Timer>("timerYS").Interval = 200;
             Thread.Sleep(1000);
             Assert.Equal(0, Fsbz("ZY_DFSADT", 1)); //定时只在窗体线程上发送
 
