@@ -438,15 +438,15 @@ namespace BookingPlatformService
         /// <returns></returns>
         public static List<string> GetOBXList(string[] HL7List)
         {
-            List<string> RDTList = new List<string>();
+            List<string> OBXList = new List<string>();
             foreach (string tempHl7 in HL7List)
             {
                 if (tempHl7.Contains("OBX|"))
                 {
-                    RDTList.Add(tempHl7);
+                    OBXList.Add(tempHl7);
                 }
             }
-            return RDTList;
+            return OBXList;
         }
         /// <summary>
         ///  计算日期预计完成时长
@@ -507,20 +507,20 @@ namespace BookingPlatformService
                     Directory.CreateDirectory(Application.StartupPath + "\\log");
                 }
 
-                DateTime now1 = DateTime.Now;
-                string logPath11 = Application.StartupPath + "\\log" + "\\log" + now1.ToString("yyyyMM") + ".log";
-                if (File.Exists(logPath11) == false) File.Create(logPath11).Close();
-                FileStream fw1 = new FileStream(logPath11, FileMode.Append);
-                StreamWriter sw1 = new StreamWriter(fw1, Encoding.Default);
-                sw1.WriteLine("时间:" + System.DateTime.Now.ToString("yyyyMMdd HH:mm:ss"));
-                sw1.WriteLine("调用方法：" + msg);
-                sw1.WriteLine("接收消息:" + returnMsg);
-                sw1.WriteLine();
-                sw1.Flush();
-                sw1.Close();
-             string returnMsg111 = "开始执行《"+msg+"》"+ "----------------------------开始时间：" + startTime + "\r\n";
-             returnMsg111 = returnMsg111 + "执行结束" + "--------------------------------------------结束时间：" + finishTime + "\r\n\r\n";
-             return returnMsg111;
+                DateTime now = DateTime.Now;
+                string logPath = Application.StartupPath + "\\log" + "\\log" + now.ToString("yyyyMM") + ".log";
+                if (File.Exists(logPath) == false) File.Create(logPath).Close();
+                FileStream fw = new FileStream(logPath, FileMode.Append);
+                StreamWriter sw = new StreamWriter(fw, Encoding.Default);
+                sw.WriteLine("时间:" + System.DateTime.Now.ToString("yyyyMMdd HH:mm:ss"));
+                sw.WriteLine("调用方法：" + msg);
+                sw.WriteLine("接收消息:" + returnMsg);
+                sw.WriteLine();
+                sw.Flush();
+                sw.Close();
+             string strResult = "开始执行《"+msg+"》"+ "----------------------------开始时间：" + startTime + "\r\n";
+             strResult = strResult + "执行结束" + "--------------------------------------------结束时间：" + finishTime + "\r\n\r\n";
+             return strResult;
             }
             catch (Exception ex)
             {
