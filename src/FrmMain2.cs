@@ -547,10 +547,10 @@ namespace BookingPlatformService
                     {
                         foreach (DataRow item in yzdt.Rows)
                         {
-                            strSendXML = hl7.send_his_fsyzzx(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString(), item["yzid00"].ToString());
+                            strSendXML = hl7.send_his_fsyzzx(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM, item["yzid00"].ToString());
                             if (strSendXML.Contains("MSA|AA"))
                             {
-                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString());
+                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM);
                                 txtMessage.AppendText("\r\n" + System.DateTime.Now.ToString() + "发送药品医嘱执行信息成功\n");
                             }
                             else
@@ -586,8 +586,6 @@ namespace BookingPlatformService
                 txtMessage.Text = "";
                 string strSendXML = "";
                 txtMessage.AppendText("\r\n开始发送病人体征测量信息\n");
-               
-                List<string> lstHCPDM = new List<string>();
 
                 string strSQL = "select * from ZY_DFSTZ0 t where t.fsbz00<>1 ";
                 DataTable yzdt = DbHelperOracle.Query(strSQL).Tables[0];
@@ -642,10 +640,10 @@ namespace BookingPlatformService
                     {
                         foreach (DataRow item in yzdt.Rows)
                         {
-                            strSendXML = hl7.send_his_fsyztz(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString(), item["yzid00"].ToString());
+                            strSendXML = hl7.send_his_fsyztz(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM, item["yzid00"].ToString());
                             if (strSendXML.Contains("MSA|AA"))
                             {
-                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString());
+                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM);
                                 txtMessage.AppendText("\r\n" + System.DateTime.Now.ToString() + "发送药品医嘱停止信息成功\n");
                             }
                             else
@@ -690,10 +688,10 @@ namespace BookingPlatformService
                     {
                         foreach (DataRow item in yzdt.Rows)
                         {
-                            strSendXML = hl7.send_his_sfyzzx_fyp(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString(), item["yzid00"].ToString());
+                            strSendXML = hl7.send_his_sfyzzx_fyp(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM, item["yzid00"].ToString());
                             if (strSendXML.Contains("MSA|AA"))
                             {
-                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString());
+                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM);
                                 txtMessage.AppendText("\r\n" + System.DateTime.Now.ToString() + "发送非药品医嘱执行信息成功\n");
                             }
                             else
@@ -739,10 +737,10 @@ namespace BookingPlatformService
                     {
                         foreach (DataRow item in yzdt.Rows)
                         {
-                            strSendXML = hl7.send_his_sfyzzx_tz_fyp(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString(), item["yzid00"].ToString());
+                            strSendXML = hl7.send_his_sfyzzx_tz_fyp(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM, item["yzid00"].ToString());
                             if (strSendXML.Contains("MSA|AA"))
                             {
-                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM.ToString());
+                                hl7.insert_yz_log(item["ZYID00"].ToString(), item["id0000"].ToString(), HCPDM);
                                 txtMessage.AppendText("\r\n" + System.DateTime.Now.ToString() + "发送非药品医嘱停止信息成功\n");
                             }
                             else

@@ -484,8 +484,7 @@ namespace BookingPlatformService
                 DateTime t1 = DateTime.ParseExact(strTimeStart, "HH:mm:ss", CultureInfo.CurrentCulture);
                 DateTime t2 = DateTime.ParseExact(strTimeEnd, "HH:mm:ss", CultureInfo.CurrentCulture);
                 TimeSpan ts = t2 - t1;
-                double TimeC =((ts.Hours * 60) + ts.Minutes);
-                return TimeC;
+                return (ts.Hours * 60) + ts.Minutes;
             }
             catch (Exception e)  
             {  
