@@ -468,8 +468,7 @@ namespace BookingPlatformService
 
             int jss = jsstr.Substring(6, 2) != null ? Convert.ToInt16(jsstr.Substring(6, 2)) : 0;
 
-            double value = (jsh - ksh) + ((jsm / 60.0) - (ksm / 60.0)) + ((jss / 3600.0) - (kss / 3600.0));
-            return value;
+            return (jsh - ksh) + ((jsm / 60.0) - (ksm / 60.0)) + ((jss / 3600.0) - (kss / 3600.0));
         }
 
         /// <summary>
